@@ -19,13 +19,18 @@ public static class Scenes
         Engine.Start(first);
     }
 
-    static GameObject Ui(string name, GameObject parent = null, float y = 0)
+    static GameObject Place(GameObject placed, float x, float y)
+    {
+        placed.transform.position = new Vector3(x, y, 0);
+        return placed;
+    }
+
+    static GameObject Ui(string name, GameObject parent = null, float x = 0, float y = 0)
     {
         var ui = new GameObject(name);
         ui.AddComponent<RectTransform>();
         ui.transform.SetParent(parent?.transform);
-        ui.transform.localPosition = new Vector3(0, y, 0);
-        return ui;
+        return Place(ui, x, y);
     }
 
     // As Unity's serializer does, private [SerializeField] fields included.
@@ -64,7 +69,7 @@ public static class Scenes
         panel.AddComponent<SongScroll>();
         for (int i = 0; i < 3; i++)
         {
-            var slot = Ui("songSlot", panel, 210 - 210 * i);
+            var slot = Ui("songSlot", panel, 0, 210 - 210 * i);
             slot.AddComponent<SlotAnimation>();
             slot.AddComponent<Image>();
         }
@@ -93,6 +98,28 @@ public static class Scenes
         // As GameManager's comment gives them.
         manager.multiplierThresholds = new[] { 4, 8 };
         music.AddComponent<PlaySong>();
+
+        var canvas = Ui("Canvas");
+        var lanes = new[] { ("Left", KeyCode.LeftArrow), ("Down", KeyCode.DownArrow), ("Up", KeyCode.UpArrow), ("Right", KeyCode.RightArrow) };
+        for (int i = 0; i < lanes.Length; i++)
+        {
+            var (lane, key) = lanes[i];
+            float x = 200 * i - 300;
+            // A note crosses the 500 units to its lane's end in 500 frames but stops at 450, at scale
+            // 4.5, inside the Activator: it enters it about 50 frames before and leaves it when it
+            // goes, 2 s after turning to the miss sprite.
+            var end = Place(new GameObject(lane), x, -250);
+            Place(new GameObject("Activator") { tag = "Activator" }, x, -200).AddComponent<CircleCollider2D>().radius = 10;
+            var note = Ui(lane + "Note", null, x, 250);
+            note.AddComponent<Image>();
+            note.AddComponent<NoteObject>().keyToPress = key;
+            note.AddComponent<CircleCollider2D>().radius = 10;
+            note.SetActive(false);
+            var spawner = new GameObject(lane + "Spawner").AddComponent<appearandanimate>();
+            spawner.NoteSprite = note;
+            spawner.NoteParent = canvas.transform;
+            spawner.destination = end.transform;
+        }
     }
 
     public static string Status(int frame)
@@ -134,6 +161,10 @@ public static class Scenes
         {
             var turn = shown.transform.localRotation;
             text += $"({2 * MathF.Atan2(turn.z, turn.w) * 180 / MathF.PI:0.0}deg)";
+        }
+        if (shown.GetComponent<notemotion>() != null)
+        {
+            text += $"@{shown.transform.localScale.x:0.00}";
         }
         return text;
     }

@@ -170,4 +170,60 @@ public class JobTests
         Press(KeyCode.LeftArrow);
         Assert.True(GameManager.instance.startPlaying);
     }
+
+    static GameObject[] Notes() => Engine.Objects.Where(o => o.activeInHierarchy && o.GetComponent<notemotion>() != null).ToArray();
+
+    static void BeginGameplay()
+    {
+        Begin("SongSelect");
+        Press(KeyCode.Return);
+        Press(KeyCode.Return);
+    }
+
+    [Fact]
+    public void ChartNotesFlyToTheirLanesAndGoAfterTheMissSprite()
+    {
+        BeginGameplay();
+        Run(55);
+        Assert.Empty(Notes());
+        Run(10);
+        var note = Assert.Single(Notes());
+        Assert.Equal("LeftNote(Clone)", note.name);
+        Run(30);
+        Assert.Equal(new[] { "LeftNote(Clone)", "DownNote(Clone)" }, Notes().Select(n => n.name));
+
+        var (y, scale) = (note.transform.position.y, note.transform.localScale.x);
+        Run(400);
+        Assert.True(note.transform.position.y < y && note.transform.localScale.x > scale);
+        Assert.Null(note.GetComponent<Image>().sprite);
+        Run(20);
+        Assert.Equal("miss", note.GetComponent<Image>().sprite.name);
+        Assert.InRange(note.transform.localScale.x, 4.5f, 4.52f);
+        Run(110);
+        Assert.True(note != null);
+        Run(10);
+        Assert.True(note == null);
+    }
+
+    [Fact]
+    public void LaneKeysHitNotesInTheActivatorAndANoteLetThroughResetsTheMultiplier()
+    {
+        BeginGameplay();
+        Run(470);
+        var manager = GameManager.instance;
+        var left = Notes()[0];
+        Press(KeyCode.DownArrow);
+        Assert.Equal(0, manager.currentScore);
+        Press(KeyCode.LeftArrow);
+        Assert.Equal(100, manager.currentScore);
+        Assert.False(left.activeSelf);
+
+        Run(70);
+        Press(KeyCode.DownArrow);
+        Press(KeyCode.UpArrow);
+        Press(KeyCode.RightArrow);
+        Assert.Equal((500, 2), (manager.currentScore, manager.currentMultiplier));
+        Run(220);
+        Assert.Equal((500, 1), (manager.currentScore, manager.currentMultiplier));
+    }
 }
