@@ -27,10 +27,7 @@ namespace UnityEngine
         // Starts afresh: every object goes, those kept across loads too, and the scene is laid out.
         public static void Start(string name)
         {
-            foreach (var root in objects.Where(o => o.transform.parent == null).ToList())
-            {
-                Remove(root);
-            }
+            objects.ForEach(o => o.kept = false);
             timed.Clear();
             doomed.Clear();
             ReleaseKeys();
